@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SelneTo {
+    /// <summary>
+    /// Declares no members beyond MonoBehaviour.
+    /// </summary>
+    public class FBSettingsEditor : MonoBehaviour {
+    }
+}
