@@ -111,9 +111,8 @@ public class LevelSelector : MonoBehaviour
         // Sums one key per button regardless of whether the level is reached.
         for (int i = 0; i < levelButtons.Length; i++)
         {
-            // Uses offset 2 (button 0 -> "LevelScore2"), unlike the +3 used when displaying; with
-            // 3 buttons it sums LevelScore2..4.
-            var levelscore = i+2;
+            // Same offset 3 as displaying: button 0 -> "LevelScore3".
+            var levelscore = i+3;
             if (PlayerPrefs.HasKey("LevelScore" + levelscore))
             {
                 PlayerPrefs.GetInt("LevelScore" + levelscore);

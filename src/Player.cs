@@ -173,6 +173,33 @@ public class Player : MonoBehaviour
         {
             PlayerPrefs.SetInt("L72", 0);
         }
+
+        if (PlayerPrefs.HasKey("BombaSeviye"))
+        {
+            PlayerPrefs.GetInt("BombaSeviye");
+        }
+        else
+        {
+            PlayerPrefs.SetInt("BombaSeviye", 1);
+        }
+
+        if (PlayerPrefs.HasKey("BombaYuzde"))
+        {
+            PlayerPrefs.GetInt("BombaYuzde");
+        }
+        else
+        {
+            PlayerPrefs.SetInt("BombaYuzde", 30);
+        }
+
+        if (PlayerPrefs.HasKey("BombaBedel"))
+        {
+            PlayerPrefs.GetInt("BombaBedel");
+        }
+        else
+        {
+            PlayerPrefs.SetInt("BombaBedel", 500);
+        }
         #endregion
     }
 

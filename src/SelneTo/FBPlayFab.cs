@@ -144,10 +144,10 @@ namespace SelneTo
                 {
                     // long.Parse throws if the platform user id is not numeric. With a custom
                     // score key, the score is -1, but the real value is still kept in statistics.
-                    FBUserInfo newUser = FBManager.CreateUser(id: long.Parse(fbAcount.PlatformUserId),
-                                                            name: fbAcount.Username,
-                                                            score: (isDefaultScoreKey ? _result.Leaderboard[i].StatValue : -1),
-                                                            picUrl: _result.Leaderboard[i].Profile.AvatarUrl);
+                    FBUserInfo newUser = FBManager.CreateUser(_userId: long.Parse(fbAcount.PlatformUserId),
+                                                            _name: fbAcount.Username,
+                                                            _score: (isDefaultScoreKey ? _result.Leaderboard[i].StatValue : -1),
+                                                            _picUrl: _result.Leaderboard[i].Profile.AvatarUrl);
                     newUser.statistics = new Dictionary<string, int>();
                     newUser.statistics[STATISTIC_NAME_KEY] = _result.Leaderboard[i].StatValue;
                     leaderboard.AddUser(newUser);

@@ -19,11 +19,11 @@ namespace SelneTo {
             // Place 0 and int.MaxValue, the leaderboard's marker for no earlier rank; it
             // initializes once, either now or on the first player update.
             if (FBManager.player != null)
-                Init(FBManager.player, out_place:0, out_index_diff: int.MaxValue);
+                Init(FBManager.player, rank: 0, progress: int.MaxValue);
 
             FBEvents.OnPLayerInfoUpdated += (FBUserInfo info) => {
                 if (!isInited) {
-                    Init(info, out_place: 0, out_index_diff: int.MaxValue);
+                    Init(info, rank: 0, progress: int.MaxValue);
                 }
                 
             };

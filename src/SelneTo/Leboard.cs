@@ -90,9 +90,8 @@ namespace SelneTo {
 
             var user = users.Find(u => u.id.Equals(_userId));
 
-            // Unlike Init, this gives a zero-based index, so the top user gets 0, which GetRank on
-            // the user side treats as no rank.
-            return user != null ? users.IndexOf(user) : -1;
+            // Ranks from 1 like Init; -1 when not found.
+            return user != null ? users.IndexOf(user) + 1 : -1;
         }
 
         public bool AddUser(FBUserInfo _user) {

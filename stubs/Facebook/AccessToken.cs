@@ -1,0 +1,23 @@
+// Stands in for the Facebook SDK access token of the signed-in user.
+using System.Collections.Generic;
+
+namespace Facebook.Unity
+{
+    public class AccessToken
+    {
+        internal AccessToken(string tokenString, string userId, IEnumerable<string> permissions)
+        {
+            TokenString = tokenString;
+            UserId = userId;
+            Permissions = permissions;
+        }
+
+        public static AccessToken CurrentAccessToken { get; internal set; }
+
+        public string TokenString { get; }
+
+        public string UserId { get; }
+
+        public IEnumerable<string> Permissions { get; }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh save in a temporary folder and plays the host's scenes.
+/// </summary>
+public abstract class OyunTesti
+{
+    static OyunTesti()
+    {
+        string klasor = Path.Combine(Path.GetTempPath(), "oyun-testleri-" + Environment.ProcessId);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", klasor);
+        Sahneler.Kaydet();
+    }
+
+    protected OyunTesti()
+    {
+        PlayerPrefs.DeleteAll();
+        if (Directory.Exists(Path.Combine(Application.persistentDataPath, "Data")))
+            Directory.Delete(Path.Combine(Application.persistentDataPath, "Data"), true);
+        Time.timeScale = 1f;
+    }
+
+    protected static void Yukle(string sahne)
+    {
+        Engine.Load(sahne);
+    }
+
+    protected static void Komut(string satir)
+    {
+        Program.Komut(satir);
+    }
+
+    protected static T Bul<T>(string ad)
+    {
+        return GameObject.Find(ad).GetComponent<T>();
+    }
+}
