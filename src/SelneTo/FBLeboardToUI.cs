@@ -321,7 +321,8 @@ namespace SelneTo {
 
 
             // Saved after the differences are computed, so the next view compares against this
-            // ranking.
+            // ranking; TryLoad left the saved one in the container, so the current one goes back in.
+            leboard.userContainer.Init(leboard.name, leboard.users, leboard.updateEvery);
             leboard.userContainer.TrySave(); //updating user Index
 
 
@@ -362,7 +363,7 @@ namespace SelneTo {
                     }
 
 
-                    toButton.GetComponentInChildren<Text>().text = (i + 1).ToString();
+                    toButton.GetComponentInChildren<Text>(true).text = (i + 1).ToString();
 
 
                     // Reused buttons would otherwise keep earlier handlers and fire several jumps

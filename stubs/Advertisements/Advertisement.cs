@@ -1,5 +1,6 @@
 // Stands in for the Unity Ads service: ready once initialised, every ad plays to the end.
 using System;
+using System.Collections;
 
 namespace UnityEngine.Advertisements
 {
@@ -43,7 +44,20 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Debug.Log("Ad playing: " + (placementId ?? "default placement"));
-            showOptions?.resultCallback?.Invoke(ShowResult.Finished);
+            new GameObject("Ad").AddComponent<AdPlayer>().options = showOptions;
+        }
+    }
+
+    // Reports the result once the ad has played, a frame later.
+    class AdPlayer : MonoBehaviour
+    {
+        internal ShowOptions options;
+
+        IEnumerator Start()
+        {
+            yield return null;
+            options?.resultCallback?.Invoke(ShowResult.Finished);
+            Destroy(gameObject);
         }
     }
 }

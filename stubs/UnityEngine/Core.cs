@@ -48,6 +48,7 @@ namespace UnityEngine
         internal float waitLeft;
         internal int frame;
         internal bool done;
+        internal bool invoke;
     }
 
     public static class PlayerPrefs

@@ -118,7 +118,7 @@ namespace UnityEngine
                 if (Live(b) && b.started) Call(b, "Update", null);
             foreach (Coroutine r in routines.ToArray())
             {
-                if (r.done || !r.owner || !r.owner.gameObject.activeInHierarchy)
+                if (r.done || !r.owner || (!r.invoke && !r.owner.gameObject.activeInHierarchy))
                 {
                     routines.Remove(r);
                     continue;
@@ -235,7 +235,7 @@ namespace UnityEngine
             if (!(behaviour is MonoBehaviour b) || b.onEnabled == value) return;
             if (value && !b.awoken) return;
             b.onEnabled = value;
-            if (!value) routines.RemoveAll(r => r.owner == b && !b.gameObject.activeInHierarchy);
+            if (!value) routines.RemoveAll(r => r.owner == b && !r.invoke && !b.gameObject.activeInHierarchy);
             Call(b, value ? "OnEnable" : "OnDisable", null);
         }
 

@@ -214,7 +214,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            StartCoroutine(Repeat(methodName, time, repeatRate));
+            StartCoroutine(Repeat(methodName, time, repeatRate)).invoke = true;
         }
 
         IEnumerator Repeat(string methodName, float time, float repeatRate)
