@@ -41,6 +41,14 @@ public class SeviyeKurallari : SeviyeTesti
     }
 
     [Fact]
+    public void Dusman_En_Buyuk_Avantaji_Basa_Alir()
+    {
+        var avantajlar = new System.Collections.Generic.List<Avantaj> { new Avantaj(null, null, -4), new Avantaj(null, null, 9), new Avantaj(null, null, 2) };
+        avantajlar.Sort();
+        Assert.Equal(new[] { 9, 2, -4 }, avantajlar.ConvertAll(a => a.Avantaj_Miktari));
+    }
+
+    [Fact]
     public void Kazanma_Sure_Ve_Yoldaki_Dusmanlar()
     {
         Yukle("Level02");

@@ -150,6 +150,12 @@ public class SeviyeTestleri : SeviyeTesti
         Assert.Equal(5, B(1).Bolge_Asker);
         Assert.Equal(9, B(4).Bolge_Asker);
         Assert.Empty(Mangalar());
+
+        // One soldier is never sent on an attack.
+        B(1).Bolge_Asker = 1;
+        Gonder(1, 2);
+        Assert.Equal(1, B(1).Bolge_Asker);
+        Assert.Empty(Mangalar());
     }
 
     [Fact]
