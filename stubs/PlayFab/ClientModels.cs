@@ -17,8 +17,6 @@ namespace PlayFab.ClientModels
     [Serializable]
     public class LoginResult : PlayFabResultCommon
     {
-        public string PlayFabId;
-        public bool NewlyCreated;
     }
 
     [Serializable]

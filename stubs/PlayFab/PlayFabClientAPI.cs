@@ -11,7 +11,7 @@ namespace PlayFab
     {
         class Account
         {
-            public string PlayFabId, DeviceId, DisplayName, AvatarUrl, FacebookId, FacebookName;
+            public string DeviceId, DisplayName, AvatarUrl, FacebookId, FacebookName;
             public Dictionary<string, int> Stats = new Dictionary<string, int>();
         }
 
@@ -21,19 +21,18 @@ namespace PlayFab
         public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             Account account = accounts.Find(a => a.DeviceId == request.AndroidDeviceId);
-            bool created = account == null;
-            if (created)
+            if (account == null)
             {
                 if (!request.CreateAccount)
                 {
                     Fail(errorCallback, "User not found");
                     return;
                 }
-                account = new Account { PlayFabId = (0x1000 + accounts.Count).ToString("X16"), DeviceId = request.AndroidDeviceId };
+                account = new Account { DeviceId = request.AndroidDeviceId };
                 accounts.Add(account);
             }
             current = account;
-            resultCallback?.Invoke(new LoginResult { PlayFabId = account.PlayFabId, NewlyCreated = created });
+            resultCallback?.Invoke(new LoginResult());
         }
 
         public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback)
