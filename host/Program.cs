@@ -17,6 +17,8 @@ public static class Program
     {
         Sahneler.Kaydet();
         Engine.Load(args.Length > 0 ? args[0] : Engine.buildList[0].Key);
+        // The scene's first frame is on screen before any input, as in the player.
+        Engine.Frame();
         string satir;
         while (!Engine.quitRequested && (satir = Console.ReadLine()) != null && Komut(satir))
         {
@@ -29,7 +31,9 @@ public static class Program
         string[] parca = satir.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (parca.Length == 0)
             return true;
-        GameObject obje = parca.Length > 1 ? Bul(parca[1]) : null;
+        // click and inspect take the rest of the line as the name; drag takes two names.
+        string ad = parca[0] == "drag" ? parca.ElementAtOrDefault(1) ?? "" : string.Join(" ", parca.Skip(1));
+        GameObject obje = Bul(ad);
         switch (parca[0])
         {
             case "quit":
@@ -55,10 +59,12 @@ public static class Program
             case "inspect" when obje != null:
                 Incele(obje);
                 break;
-            case "click":
             case "drag":
-            case "inspect":
                 Console.WriteLine("no active object named " + string.Join(" or ", parca.Skip(1)));
+                break;
+            case "click":
+            case "inspect":
+                Console.WriteLine("no active object named " + ad);
                 break;
             default:
                 Console.WriteLine("unknown command: " + satir);
@@ -132,6 +138,8 @@ public static class Program
                 if (alan.IsPublic || alan.IsDefined(typeof(SerializeField)))
                     Console.WriteLine("    " + alan.Name + ": " + Deger(alan.GetValue(bilesen)));
             }
+            if (bilesen is AudioSource ses)
+                Console.WriteLine("    isPlaying: " + ses.isPlaying);
         }
     }
 

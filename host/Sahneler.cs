@@ -70,7 +70,11 @@ public static partial class Sahneler
 
         KarakterGetir karakter = Kur.Resim("Karakter", tuval).gameObject.AddComponent<KarakterGetir>();
         for (int i = 1; i <= 10; i++)
-            typeof(KarakterGetir).GetField("karakter" + i).SetValue(karakter, Kur.BosResim());
+        {
+            Sprite resim = Kur.BosResim();
+            resim.name = "karakter" + i;
+            typeof(KarakterGetir).GetField("karakter" + i).SetValue(karakter, resim);
+        }
 
         LeaderBoard lider = Kur.Obje("LeaderBoard").AddComponent<LeaderBoard>();
         GameObject lb = lider.lbPanel = Kur.Arayuz("lbPanel", tuval, false);

@@ -198,13 +198,16 @@ public static partial class Sahneler
         bombalar.southBomb = Kenar("South", bombalar, 0, -8, out bombalar.southParticle);
     }
 
-    /// <summary>A trigger at a region's edge with its explosion (particles and sound) as child 0.</summary>
+    /// <summary>
+    /// A trigger at a region's edge with its explosion (particles and sound) as child 0. Its radius
+    /// of 6 also reaches a squad from a diagonal neighbour, whose line passes 5.7 units from two edges.
+    /// </summary>
     static GameObject Kenar(string ad, Bombalar bombalar, float x, float z, out GameObject patlama)
     {
         GameObject kenar = Kur.Obje(ad, bombalar.gameObject, x, z);
         Collider alan = kenar.AddComponent<Collider>();
         alan.isTrigger = true;
-        alan.radius = 3f;
+        alan.radius = 6f;
         patlama = Kur.Obje("Explosion", kenar);
         patlama.AddComponent<ParticleSystem>();
         patlama.AddComponent<AudioSource>();

@@ -33,22 +33,6 @@ public abstract class MenuTemeli : OyunTesti
         typeof(FBData).GetField("allUserData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
-    protected static string Yakala(Action is_)
-    {
-        TextWriter eski = Console.Out;
-        StringWriter yazilan = new StringWriter();
-        Console.SetOut(yazilan);
-        try
-        {
-            is_();
-        }
-        finally
-        {
-            Console.SetOut(eski);
-        }
-        return yazilan.ToString();
-    }
-
     /// <summary>"+" for each active object, "-" for each inactive one.</summary>
     protected static string Acik(IEnumerable<GameObject> nesneler)
     {
@@ -129,6 +113,7 @@ public class MenuTesti : MenuTemeli
         Komut("click Music");
         Assert.Equal(0, PlayerPrefs.GetInt("Music"));
         Assert.False(Bul<MusicPlayer>("MusicPlayer").audioSource.isPlaying);
+        Assert.Contains("isPlaying: False", Yakala(() => Komut("inspect MusicPlayer")));
 
         Menu();
         Assert.False(Bul<MusicPlayer>("MusicPlayer").audioSource.isPlaying);
@@ -332,6 +317,7 @@ public class MenuTesti : MenuTemeli
         Menu();
         KarakterGetir karakter = Bul<KarakterGetir>("Karakter");
         Assert.Same(karakter.karakter7, karakter.GetComponent<Image>().sprite);
+        Assert.Contains("sprite: karakter7", Yakala(() => Komut("inspect Karakter")));
     }
 
     [Fact]

@@ -35,6 +35,22 @@ public abstract class OyunTesti
         Program.Komut(satir);
     }
 
+    protected static string Yakala(Action is_)
+    {
+        TextWriter eski = Console.Out;
+        StringWriter yazilan = new StringWriter();
+        Console.SetOut(yazilan);
+        try
+        {
+            is_();
+        }
+        finally
+        {
+            Console.SetOut(eski);
+        }
+        return yazilan.ToString();
+    }
+
     protected static T Bul<T>(string ad)
     {
         return GameObject.Find(ad).GetComponent<T>();

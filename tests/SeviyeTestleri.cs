@@ -58,14 +58,15 @@ public abstract class SeviyeTesti : OyunTesti
         }
     }
 
-    /// <summary>Before the first frame: Bolge4 holds 30 and its only target is Bolge1; the other
-    /// regions join its nation with 10 soldiers each, and nobody grows.</summary>
-    protected static void Bolge4Bolge1eSaldirsin()
+    /// <summary>Before the first frame: Bolge4 holds 30 and its only target is the player's region
+    /// hedef; every region else joins its nation, each of them with 10 soldiers, and nobody grows.</summary>
+    protected static void Bolge4Saldirsin(int hedef)
     {
         Buyumesin();
-        foreach (int i in new[] { 2, 3, 5, 6, 7 })
+        for (int i = 1; i <= 7; i++)
         {
-            B(i).Ulus_Adi = UlusIsimleri.Kirmizi;
+            B(i).Ulus_Adi = i == hedef ? UlusIsimleri.Player : UlusIsimleri.Kirmizi;
+            B(i).GetComponent<Units>().playerOwned = i == hedef;
             B(i).Bolge_Asker = 10;
         }
         B(4).Bolge_Asker = 30;
@@ -163,7 +164,7 @@ public class SeviyeTestleri : SeviyeTesti
     {
         PlayerPrefs.SetInt("Gold", 100);
         Yukle("Level02");
-        Bolge4Bolge1eSaldirsin();
+        Bolge4Saldirsin(1);
         Komut("wait 8.5");
         Assert.Equal(15, B(4).Bolge_Asker);
         Move manga = Mangalar().Single();
@@ -280,7 +281,7 @@ public class SeviyeTestleri : SeviyeTesti
         PlayerPrefs.SetInt("BombaBedel", 500);
         PlayerPrefs.SetInt("Music", 1);
         Yukle("Level02");
-        Bolge4Bolge1eSaldirsin();
+        Bolge4Saldirsin(1);
         Komut("click Bolge1");
         Assert.Equal("1", Yazi("BombLevel"));
         Assert.Equal("30", Yazi("BombPercent"));
@@ -300,6 +301,22 @@ public class SeviyeTestleri : SeviyeTesti
         Assert.True(patlama.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(UlusIsimleri.Player, B(1).Ulus_Adi);
         Assert.Equal(0, B(1).Bolge_Asker);
+    }
+
+    [Fact]
+    public void Bomba_Caprazdan_Gelen_Mangayi_Da_Vurur()
+    {
+        PlayerPrefs.SetInt("Gold", 1000);
+        PlayerPrefs.SetInt("BombaYuzde", 30);
+        Yukle("Level02");
+        Bolge4Saldirsin(2);
+        Komut("click Bolge2");
+        Komut("click BombOffer/Yes");
+        Komut("wait 14.5");
+        Assert.False(B(2).isBombActive);
+        Assert.True(Acik("Bolge2/Bombs/Left/Explosion") || Acik("Bolge2/Bombs/North/Explosion"));
+        Assert.Equal(UlusIsimleri.Player, B(2).Ulus_Adi);
+        Assert.Equal(0, B(2).Bolge_Asker);
     }
 
     [Fact]
@@ -397,6 +414,7 @@ public class SeviyeTestleri : SeviyeTesti
         Transform kamera = GameObject.Find("Main Camera").transform;
         Komut("wait 0.02");
         Assert.Equal(new Vector3(30, 60, -40), kamera.position);
+        Assert.Contains("localPosition: (30.00, 60.00, -40.00)", Yakala(() => Komut("inspect Main Camera")));
         Assert.Equal(50f, kamera.eulerAngles.x, 2);
         float[] yukseklik = { 160, 210, 360, 60, 160, 210 };
         foreach (float y in yukseklik)

@@ -1,7 +1,10 @@
-// Stands in for the Facebook SDK: one local user and an in-memory store answering the Graph calls.
+// Stands in for the Facebook SDK: one local user and a store answering the Graph calls, kept as the
+// server would between runs in a file under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
 
 namespace Facebook.Unity
 {
@@ -10,8 +13,18 @@ namespace Facebook.Unity
         public static string UserId = Environment.GetEnvironmentVariable("FB_USER_ID") ?? "1001";
         public static string UserName = Environment.GetEnvironmentVariable("FB_USER_NAME") ?? "Oyuncu";
 
-        internal static readonly Dictionary<long, string> Names = new Dictionary<long, string>();
-        internal static readonly Dictionary<long, int> Scores = new Dictionary<long, int>();
+        class Store
+        {
+            public Dictionary<long, string> Names = new Dictionary<long, string>();
+            public Dictionary<long, int> Scores = new Dictionary<long, int>();
+        }
+
+        static string StorePath { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "Facebook.json"); } }
+
+        // Read when the stand-in starts; written when a user logs in or posts a score.
+        static readonly Store store = File.Exists(StorePath) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(StorePath)) : new Store();
+        internal static readonly Dictionary<long, string> Names = store.Names;
+        internal static readonly Dictionary<long, int> Scores = store.Scores;
         internal static readonly Dictionary<string, long> Tokens = new Dictionary<string, long>();
 
         public static bool IsInitialized { get; private set; }
@@ -49,8 +62,15 @@ namespace Facebook.Unity
             string token = Guid.NewGuid().ToString("N");
             Tokens[token] = id;
             Names[id] = UserName;
+            Save();
             AccessToken.CurrentAccessToken = new AccessToken(token, UserId, granted);
             callback?.Invoke(new ResultBase(new Dictionary<string, object> { { "user_id", UserId }, { "access_token", token } }));
+        }
+
+        static void Save()
+        {
+            Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+            File.WriteAllText(StorePath, JsonConvert.SerializeObject(store));
         }
 
         public static void LogOut()
@@ -72,6 +92,7 @@ namespace Facebook.Unity
             if (method == HttpMethod.POST && path == "me/scores")
             {
                 Scores[long.Parse(AccessToken.CurrentAccessToken.UserId)] = int.Parse(formData["score"]);
+                Save();
                 return new ResultBase(new Dictionary<string, object> { { "success", true } });
             }
             if (method == HttpMethod.GET && path == "app/scores")
@@ -99,6 +120,8 @@ namespace Facebook.Unity
 
         public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
+            // Where the SDK opens its share dialog, one line shows what the game passed.
+            UnityEngine.Debug.Log("Share dialog: " + contentURL + " \"" + contentTitle + "\" " + contentDescription);
             callback?.Invoke(new ResultBase(new Dictionary<string, object> { { "posted_link", contentURL.ToString() } }));
         }
 
