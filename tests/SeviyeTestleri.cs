@@ -306,7 +306,6 @@ public class SeviyeTestleri : SeviyeTesti
     [Fact]
     public void Bomba_Caprazdan_Gelen_Mangayi_Da_Vurur()
     {
-        PlayerPrefs.SetInt("Gold", 1000);
         PlayerPrefs.SetInt("BombaYuzde", 30);
         Yukle("Level02");
         Bolge4Saldirsin(2);
