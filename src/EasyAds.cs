@@ -43,8 +43,8 @@ public class EasyAds : MonoBehaviour {
 	void Start () {
 
 			if(Advertisement.isSupported){
-				// The second argument turns on Unity Ads test mode.
-				Advertisement.Initialize(unityAdsID,true);
+				// The second argument turns on Unity Ads test mode, only in a development build.
+				Advertisement.Initialize(unityAdsID,Debug.isDebugBuild);
 			}
 	
 	}

@@ -188,9 +188,8 @@ public class Enemy : MonoBehaviour
         {
             if(_avantaj.Kim == kim)
             {
-                // Recomputed as the full counts of both regions, not the half used when the list
-                // was built.
-                _avantaj.Avantaj_Miktari = _avantaj.Kim.Bolge_Asker - _avantaj.Nereye.Bolge_Asker;
+                // Recomputed as half of what is left minus the defenders, as when the list was built.
+                _avantaj.Avantaj_Miktari = _avantaj.Kim.Bolge_Asker / 2 - _avantaj.Nereye.Bolge_Asker;
             }
         }
     }

@@ -131,13 +131,12 @@ public class GameOver : MonoBehaviour
     void Reklamlar()
     {
         // Ads run only when "ReklamAktif" is 1. ReklamSay counts exits, and once it exceeds
-        // ReklamLimit an ad is shown and the count restarts at 0. For example, limit 2 gives
-        // counts 1, 2, 3, then an ad on the fourth exit.
+        // ReklamLimit an ad is shown, when one is ready, and the count restarts at 0. For example,
+        // limit 2 gives counts 1, 2, 3, then an ad on the fourth exit.
         if (PlayerPrefs.GetInt("ReklamAktif") == 1)
         {
-            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit"))
+            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit") && EasyAds.Instance._isUnityAdsAvailable())
             {
-                EasyAds.Instance._isUnityAdsAvailable();
                 EasyAds.Instance._showUnityAdsVideoAd();
                 PlayerPrefs.SetInt("ReklamSay", 0);
 

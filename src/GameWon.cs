@@ -185,9 +185,8 @@ public class GameWon : MonoBehaviour
         // of them count toward one limit.
         if (PlayerPrefs.GetInt("ReklamAktif") == 1)
         {
-            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit"))
+            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit") && EasyAds.Instance._isUnityAdsAvailable())
             {
-                EasyAds.Instance._isUnityAdsAvailable();
                 EasyAds.Instance._showUnityAdsVideoAd();
                 PlayerPrefs.SetInt("ReklamSay", 0);
             }

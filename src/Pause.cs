@@ -110,9 +110,8 @@ public class Pause : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("ReklamAktif") == 1)
         {
-            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit"))
+            if (PlayerPrefs.GetInt("ReklamSay") > PlayerPrefs.GetInt("ReklamLimit") && EasyAds.Instance._isUnityAdsAvailable())
             {
-                EasyAds.Instance._isUnityAdsAvailable();
                 EasyAds.Instance._showUnityAdsVideoAd();
                 PlayerPrefs.SetInt("ReklamSay", 0);
             }

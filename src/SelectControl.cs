@@ -94,10 +94,10 @@ public class SelectControl : MonoBehaviour
         // opened.
         gold = PlayerPrefs.GetInt("Gold");
         bedel = PlayerPrefs.GetInt("BombaBedel");
-        if (gold >= bedel)
+        // sonSecilenBolge is cleared after buying, so a second press without a new selection buys
+        // nothing.
+        if (gold >= bedel && sonSecilenBolge != null)
         {
-            // sonSecilenBolge is cleared after buying, so a second press without a new selection
-            // hits a null reference.
             sonSecilenBolge.GetComponent<Bolge>().isBombActive = true;
             sonSecilenBolge = null;
             PlayerPrefs.SetInt("Gold", gold - bedel);

@@ -55,8 +55,9 @@ public class TimerScript : MonoBehaviour
         }
         if (!GameManager.isGameOver && !GameManager.isLevelWon)
         {
-            // The counter runs in hundredths, 100 per second. It rolls over before adding this
-            // frame's time, so seconds advance once per full 100.
+            // The counter runs in hundredths, 100 per second. It rolls over after adding this
+            // frame's time and keeps what passed 100, so seconds advance once per full 100.
+            miliseconds += 100 * Time.deltaTime;
             if (miliseconds >= 100)
             {
                 if (seconds >= 59)
@@ -67,9 +68,8 @@ public class TimerScript : MonoBehaviour
                 {
                     seconds++;
                 }
-                miliseconds = 0;
+                miliseconds -= 100;
             }
-            miliseconds += 100 * Time.deltaTime;
 
             // Values are padded to two digits, so 7 shows as "07" and the text reads like
             // "01:05:42".

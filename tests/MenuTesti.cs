@@ -204,9 +204,12 @@ public class MenuTesti : MenuTemeli
 
         Komut("click LogIn");
         Assert.Equal("-+", Acik(lb.logIn, lb.logout));
+        int degisti = 0;
+        FBEvents.OnPlayerScoreChanged += (eski, yeni) => degisti++;
         Komut("wait 4.5");
         Assert.NotEqual(321, FBManager.player.score);
         Komut("wait 0.6");
+        Assert.Equal(1, degisti);
         int sunucuda = -1;
         FB.API("1001/score", HttpMethod.GET, r => sunucuda = Convert.ToInt32(r.ResultDictionary["score"]));
         Assert.Equal(321, sunucuda);
@@ -236,6 +239,7 @@ public class MenuTesti : MenuTemeli
         Assert.Equal("6 Ece 300=|7 Fikret 200=", Satirlar(tablo));
         Komut("click page_0");
         Assert.StartsWith("1 Ayse 900=|2 Bora 800=", Satirlar(tablo));
+        Assert.Single(tablo.leboard.onUpdated.GetInvocationList());
         Komut("click CloseBoard");
         Assert.False(tablo.gameObject.activeSelf);
 
@@ -274,11 +278,20 @@ public class MenuTesti : MenuTemeli
         Komut("click LogIn");
         Komut("wait 5");
 
+        // A picture twice as wide as high widens the avatar, not the row.
+        Directory.CreateDirectory(FBData.PicturesPath);
+        File.WriteAllBytes(FBData.GetPicturePath(1001), new Texture2D(8, 4).EncodeToJPG());
         Menu();
         Komut("wait 0.1");
         Komut("click LbButton");
         FBPlayerInfoToUI bilgi = Bul<FBPlayerInfoToUI>("PlayerInfo");
         Assert.Equal("Oyuncu 650 4", bilgi.nameTxt.text + " " + bilgi.scoreTxt.text + " " + bilgi.rankTxt.text);
+        RectTransform satir = bilgi.GetComponent<RectTransform>(), avatar = bilgi.avatarImg.GetComponent<RectTransform>();
+        satir.sizeDelta = new Vector2(300, 40);
+        avatar.sizeDelta = new Vector2(40, 40);
+        bilgi.Visualize();
+        Assert.Equal(new Vector2(80, 40), avatar.sizeDelta);
+        Assert.Equal(new Vector2(300, 40), satir.sizeDelta);
     }
 
     [Fact]

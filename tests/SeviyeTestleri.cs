@@ -260,6 +260,20 @@ public class SeviyeTestleri : SeviyeTesti
         Assert.Equal("100", Yazi("GoldText"));
         Assert.False(Acik("MinusPanel"));
         Assert.False(Acik("MinusButton"));
+
+        // At 7 hundredths a frame, what passes 100 carries into the next second.
+        Yukle("Level02");
+        DusmanlarBeklesin();
+        Engine.frameLength = 0.07f;
+        try
+        {
+            Komut("wait 21");
+        }
+        finally
+        {
+            Engine.frameLength = 0.02f;
+        }
+        Assert.Equal(21f, TimerScript.instance.seconds);
     }
 
     [Fact]
@@ -291,6 +305,8 @@ public class SeviyeTestleri : SeviyeTesti
         Assert.True(B(1).isBombActive);
         Assert.Equal(500, Pref("Gold"));
         Assert.Equal("500", Yazi("GoldText"));
+        Assert.DoesNotContain("Exception", Yakala(() => Komut("click BombOffer/Yes")));
+        Assert.Equal(500, Pref("Gold"));
         Komut("click Bolge1");
         Assert.False(Acik("BombOffer"));
 
@@ -311,7 +327,8 @@ public class SeviyeTestleri : SeviyeTesti
         Bolge4Saldirsin(2);
         Komut("click Bolge2");
         Komut("click BombOffer/Yes");
-        Komut("wait 14.5");
+        // The first squad leaves at 3 to 8 seconds and its battle ends 7.3 seconds later.
+        Komut("wait 16");
         Assert.False(B(2).isBombActive);
         Assert.True(Acik("Bolge2/Bombs/Left/Explosion") || Acik("Bolge2/Bombs/North/Explosion"));
         Assert.Equal(UlusIsimleri.Player, B(2).Ulus_Adi);

@@ -244,7 +244,9 @@ namespace SelneTo {
         /// <param name="_leboard">leaderboard data</param>
         /// <param name="_fromIndex">user index from wich we start shpwing users</param>
         public void Visualize(Leboard _leboard, int _fromIndex) {
-            // Clear runs first so no items from the previous page or leaderboard stay visible.
+            // Clear runs first so no items from the previous page or leaderboard stay visible; Hide
+            // first drops the handler added by the previous call.
+            Hide();
             Clear();
             leboard = _leboard;
             // Redraws whenever the leaderboard reports an update; Hide removes this handler.

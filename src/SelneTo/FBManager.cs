@@ -103,12 +103,14 @@ namespace SelneTo {
 
         /// <summary>
         /// Waits one frame, so listeners added in other components' Start are in place before
-        /// OnFBReady fires.
+        /// OnFBReady fires, and then until FB is initialized, when a saved login becomes valid.
         /// </summary>
         IEnumerator Start() {
 
 
-            yield return null;
+            do {
+                yield return null;
+            } while (!FB.IsInitialized);
 
 
             if (FB.IsLoggedIn) {
@@ -377,6 +379,14 @@ namespace SelneTo {
                 user = new FBUserInfo(_userId);
                 user.AutoSaveAndLoad(FBSettings.Instance.autoCacheData);
                 allUsers.Add(user);
+
+                // Added once, for a new user. A picture is fetched only once info is fetched, the
+                // picture is not loaded, and none is in progress.
+                user.onUpdated += (FBUserInfo info) => {
+                    if (info.isUserInfoFetched && !info.isPictureLoaded && !user.isProcessingPicture) {
+                        instance.StartCoroutine(info.GetPicture());
+                    }
+                };
             }
 
             // An empty name and a negative score mean keep the current value.
@@ -386,13 +396,6 @@ namespace SelneTo {
             if (_score >= 0)
                 user.UpdateScore(_score);
 
-            // Runs on every call, found or new. A picture is fetched only once info is fetched,
-            // the picture is not loaded, and none is in progress.
-            user.onUpdated += (FBUserInfo info) => {
-                if (info.isUserInfoFetched && !info.isPictureLoaded && !user.isProcessingPicture) {
-                    instance.StartCoroutine(info.GetPicture());
-                }
-            };
 
             return user;
         }

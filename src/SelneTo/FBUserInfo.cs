@@ -35,7 +35,7 @@ namespace SelneTo {
         public string picURL {
             // The same number fills both the width and height query values, asking for a square
             // picture.
-            get { return string.Format("https://graph.facebook.com/{0}/picture?type=large&w\u200C\u200Bidth={1}&height={1}", id,
+            get { return string.Format("https://graph.facebook.com/{0}/picture?type=large&width={1}&height={1}", id,
                     SingletonScriptableObject<FBSettings>.Instance.GetImageheight());} }
 
         public System.Action<FBUserInfo> onUpdated;
@@ -172,23 +172,25 @@ namespace SelneTo {
             int prevScore =  (isUserInfoFetched) ? score : -1;
 
             if (!isPlayer) {
-                score = newScore;
+                if (newScore >= 0)
+                    score = newScore;
                 return;
             }
 
             // Without the first publish permission, a login is requested and, once granted,
-            // UpdateScore repeats; this call still goes on to post below.
+            // UpdateScore repeats and posts; this call posts nothing.
             if (!FB.IsLoggedIn || !AccessToken.CurrentAccessToken.Permissions.Contains(SingletonScriptableObject<FBSettings>.Instance.publishPermission[0])) {
 
                 FB.LogInWithPublishPermissions(SingletonScriptableObject<FBSettings>.Instance.publishPermission,
                     loginResult => {
-                        if (AccessToken.CurrentAccessToken.Permissions.Contains(SingletonScriptableObject<FBSettings>.Instance.publishPermission[0])) {
+                        if (FB.IsLoggedIn && AccessToken.CurrentAccessToken.Permissions.Contains(SingletonScriptableObject<FBSettings>.Instance.publishPermission[0])) {
                             if (string.IsNullOrEmpty(loginResult.Error) && !loginResult.Cancelled)
-                                UpdateScore(newScore);
+                                UpdateScore(newScore, onSuccess);
                         } else {
                             FBEvents.Log("No publish_actions! permission");
                         }
                     });
+                return;
             }
 
             if (newScore >= 0) {

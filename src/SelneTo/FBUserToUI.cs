@@ -16,8 +16,10 @@ namespace SelneTo
         public virtual void Init(FBUserInfo fbUser)
         {
             // Re-initialising with the same user returns early, so OnUpdated is not subscribed
-            // twice.
+            // twice; another user replaces the previous one's subscription.
             if (this.fbUser == fbUser) return;
+            if (this.fbUser != null)
+                this.fbUser.onUpdated -= OnUpdated;
             this.fbUser = fbUser;
             this.fbUser.onUpdated += OnUpdated;
         }
@@ -55,7 +57,7 @@ namespace SelneTo
                 }
                 else
                 {
-                    RectTransform rect = GetComponent<RectTransform>();
+                    RectTransform rect = avatarImg.GetComponent<RectTransform>();
                     rect.sizeDelta = new Vector2(rect.sizeDelta.y / aspect, rect.sizeDelta.y);
                 }
             }

@@ -30,7 +30,7 @@ namespace SelneTo
         public static string ToReadableString(this TimeSpan span)
         {
             // The tests use the absolute duration, but the text uses the signed parts. Zero parts
-            // print as empty, so 1h 30m 0s gives " 1:30:".
+            // print as empty and a trailing separator is dropped, so 1h 30m 0s gives " 1:30".
             string formatted = string.Format("{0} {1}:{2}:{3}",
                                              span.Duration().Days > 0 ? string.Format("{0:0}d", span.Days) : string.Empty,
                                              span.Duration().Hours > 0 ? string.Format("{0:0}", span.Hours) : string.Empty,
@@ -38,7 +38,7 @@ namespace SelneTo
                                              span.Duration().Seconds > 0 ? string.Format("{0:0}", span.Seconds) : string.Empty
                                              );
 
-            if (formatted.EndsWith(", ")) formatted = formatted.Substring(0, formatted.Length - 2);
+            if (formatted.EndsWith(":")) formatted = formatted.Substring(0, formatted.Length - 1);
             return formatted;
         }
 
@@ -92,15 +92,15 @@ namespace SelneTo
         {
             Directory.CreateDirectory(FBData.DataPath);
             string path = Path.Combine(FBData.DataPath, key.RemoveNonAlphaNumeric() + ".json");
-            // The old file is deleted before writing, so a failed serialise or write leaves no
-            // file and returns false.
-            if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
+            // The old file is deleted only once the object is serialised, so a failed serialise
+            // keeps it and returns false.
             try
             {
                 string dataAsJson = JsonUtility.ToJson(obj);
+                if (File.Exists(path))
+                {
+                    File.Delete(path);
+                }
                 File.WriteAllText(path, dataAsJson);
                 return true;
             }

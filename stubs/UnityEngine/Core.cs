@@ -119,6 +119,13 @@ namespace UnityEngine
 
     public static class Debug
     {
+        // A Debug build of the game stands for Unity's development build.
+#if DEBUG
+        public static readonly bool isDebugBuild = true;
+#else
+        public static readonly bool isDebugBuild = false;
+#endif
+
         public static void Log(object message)
         {
             Console.WriteLine(message);
