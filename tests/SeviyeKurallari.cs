@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -103,18 +101,7 @@ public class SeviyeKurallari : SeviyeTesti
         Kazan("Level10");
         Assert.Equal("100", Yazi("GameWonPanel/Reward"));
         Assert.Equal(2600, Pref("Gold"));
-        StringWriter konsol = new StringWriter();
-        TextWriter eski = Console.Out;
-        Console.SetOut(konsol);
-        try
-        {
-            Komut("click GameWonPanel/Continue");
-        }
-        finally
-        {
-            Console.SetOut(eski);
-        }
-        Assert.Contains("Ad playing", konsol.ToString());
+        Assert.Contains("Ad playing", Yakala(() => Komut("click GameWonPanel/Continue")));
         Assert.Equal(0, Pref("ReklamSay"));
 
         Kazan("Level02");

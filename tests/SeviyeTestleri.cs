@@ -376,8 +376,6 @@ public class SeviyeTestleri : SeviyeTesti
     [Fact]
     public void Duraklatma_Zamani_Ve_Mangalari_Durdurur()
     {
-        System.IO.StringWriter konsol = new System.IO.StringWriter();
-        System.IO.TextWriter eski = System.Console.Out;
         PlayerPrefs.SetInt("ReklamAktif", 1);
         PlayerPrefs.SetInt("ReklamLimit", 2);
         PlayerPrefs.SetInt("ReklamSay", 3);
@@ -407,17 +405,11 @@ public class SeviyeTestleri : SeviyeTesti
         Assert.False(manga.paused);
         Assert.True(manga.transform.position.x > x);
 
-        System.Console.SetOut(konsol);
-        try
+        Assert.Contains("Ad playing", Yakala(() =>
         {
             Komut("click PauseButton");
             Komut("click PauseMenu/Menu");
-        }
-        finally
-        {
-            System.Console.SetOut(eski);
-        }
-        Assert.Contains("Ad playing", konsol.ToString());
+        }));
         Assert.Equal(0, Pref("ReklamSay"));
         Komut("wait 1.1");
         Assert.Equal("MainMenu", Sahne());
