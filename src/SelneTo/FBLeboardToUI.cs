@@ -156,7 +156,7 @@ namespace SelneTo {
                     case 1: etalon = second_place_etalon; break;
                     case 2: etalon = third_place_etalon; break;
                 }
-                FBUserInfoToUI child = etalon.GetIemClone<FBUserInfoToUI>();
+                FBUserInfoToUI child = etalon.GetItemClone<FBUserInfoToUI>();
                 // Keeps sibling order equal to list order, directly after before_items.
                 child.transform.SetSiblingIndex(before_items.Count + i);
                 userItems.Add(child);
@@ -360,7 +360,7 @@ namespace SelneTo {
                     if (nButtons.Count > i) {
                         toButton = nButtons[i];
                     } else {
-                        toButton = nPageEtalon.GetIemClone<Button>();
+                        toButton = nPageEtalon.GetItemClone<Button>();
                         nButtons.Add(toButton);
                     }
 

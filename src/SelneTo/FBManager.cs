@@ -80,7 +80,7 @@ namespace SelneTo {
 
             // Placeholder from settings, registered in allLeaderboards; LoadLeaderboard later
             // replaces it.
-            friends = CreateLewaderboard(
+            friends = CreateLeaderboard(
                     FBSettings.Instance.mainLeaderboardName,
                     null,
                     _sortType: FBSettings.Instance.sortType,
@@ -227,7 +227,7 @@ namespace SelneTo {
                                 ));
                         } catch (Exception) { }
                     }
-                    // Built directly rather than through CreateLewaderboard, so this instance is
+                    // Built directly rather than through CreateLeaderboard, so this instance is
                     // not added to allLeaderboards.
                     friends = new Leboard(FBSettings.Instance.mainLeaderboardName, leboardUsers, FBSettings.Instance.sortType, FBSettings.Instance.updateProgressEvery);
                     friends.AddUser(player);
@@ -409,7 +409,7 @@ namespace SelneTo {
         /// <param name="_sortType">order sort type by score</param>
         /// <param name="_updateEvery">score update status</param>
         /// <returns>created leaderboard</returns>
-        public Leboard CreateLewaderboard(string _name, List<FBUserInfo> _users, LeboardSort _sortType = LeboardSort.HigherIsBetter, TimeDelay _updateEvery = TimeDelay.Day) {
+        public Leboard CreateLeaderboard(string _name, List<FBUserInfo> _users, LeboardSort _sortType = LeboardSort.HigherIsBetter, TimeDelay _updateEvery = TimeDelay.Day) {
             // Registered in allLeaderboards before it is returned.
             Leboard leboard = new Leboard(_name, _users, _sortType, _updateEvery);
             allLeaderboards.Add(leboard);

@@ -371,7 +371,7 @@ namespace SelneTo {
         /// Keys are stored with the "fb_" prefix; GetRank builds the same key, so pass the bare
         /// leaderboard name to both.
         /// </summary>
-        public void SetRank(string leadeboardName, int _value) {
+        public void SetRank(string leaderboardName, int _value) {
             if (ranks == null)
                 ranks = new Dictionary<string, int>();
             /*
@@ -379,7 +379,7 @@ namespace SelneTo {
              * for now I put "fb_" prefix to know that it is 
              * from facebook not playfab
              */
-            string key = "fb_" + leadeboardName;
+            string key = "fb_" + leaderboardName;
 
             if (!ranks.ContainsKey(key))
                 ranks.Add(key, _value);
@@ -389,7 +389,7 @@ namespace SelneTo {
             Updated();
         }
 
-        public int GetRank(string leadeboardName) {
+        public int GetRank(string leaderboardName) {
             if (ranks == null)
                 ranks = new Dictionary<string, int>();
 
@@ -398,7 +398,7 @@ namespace SelneTo {
              * for now I put "fb_" prefix to know that it is 
              * from facebook not playfab
              */
-            string key = "fb_" + leadeboardName;
+            string key = "fb_" + leaderboardName;
 
             int value = -1;
             ranks.TryGetValue(key, out value);
@@ -406,13 +406,13 @@ namespace SelneTo {
             // Missing or non-positive ranks are recomputed from the leaderboard of that name and
             // stored only if positive.
             if (value <= 0) {
-                Leboard leboard = FBManager.allLeaderboards.Find(lb => lb.name.Equals(leadeboardName));
+                Leboard leboard = FBManager.allLeaderboards.Find(lb => lb.name.Equals(leaderboardName));
 
                 if (leboard != null) {
                     value = leboard.GetRank(this.id);
 
                     if (value > 0)
-                        SetRank(leadeboardName, value);
+                        SetRank(leaderboardName, value);
                 }
             }
 

@@ -139,7 +139,7 @@ namespace SelneTo
             return JsonUtility.ToJson(wrapper);
         }
 
-        public static T GetIemClone<T>(this T item) where T : Component
+        public static T GetItemClone<T>(this T item) where T : Component
         {
             GameObject clone;
             clone = UnityEngine.Object.Instantiate(item.gameObject, item.transform.position, item.transform.rotation) as GameObject;
