@@ -138,8 +138,7 @@ public class Enemy : MonoBehaviour
         {
             // Advantage is half our soldiers minus the defenders, matching the half that
             // Hareket_Et sends; for example 40 soldiers against 15 gives 20 - 15 = 5.
-            int temp = (Asker_Sayim/2) - _bolge.Bolge_Asker;
-            avantajlar.Add(new Avantaj(Bolgem, _bolge, temp));
+            avantajlar.Add(new Avantaj(Bolgem, _bolge, Asker_Sayim / 2 - _bolge.Bolge_Asker));
         }
     }
 

@@ -86,7 +86,7 @@ namespace SelneTo {
             }
 
             try {
-                Directory.CreateDirectory(Path.Combine(DataPath, string.Format("fbinfo", Path.DirectorySeparatorChar)));
+                Directory.CreateDirectory(Path.Combine(DataPath, "fbinfo"));
                 File.WriteAllText(filePath, FBUtil.ArrayToJson(allUserData.ToArray()));
             } catch (System.Exception e) {
                 Debug.Log(e.Message);

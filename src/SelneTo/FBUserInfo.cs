@@ -256,16 +256,16 @@ namespace SelneTo {
                 // counts y from the bottom, so a taller image keeps its top part; a wider one
                 // keeps its horizontal centre.
                 if (tex.width != tex.height) {
-                    int minusculeSide = (int)Mathf.Floor(Mathf.Min(tex.width, tex.height) / 2);
+                    int halfSide = Mathf.Min(tex.width, tex.height) / 2;
 
-                    Texture2D cutted = new Texture2D(minusculeSide * 2, minusculeSide * 2, tex.format, false);
+                    Texture2D cropped = new Texture2D(halfSide * 2, halfSide * 2, tex.format, false);
 
-                    int startX = tex.width / 2 - minusculeSide, startY = (tex.height > tex.width) ? tex.height - minusculeSide * 2 : tex.height / 2 - minusculeSide;
+                    int startX = tex.width / 2 - halfSide, startY = (tex.height > tex.width) ? tex.height - halfSide * 2 : tex.height / 2 - halfSide;
 
-                    cutted.SetPixels(tex.GetPixels(startX, startY, minusculeSide * 2, minusculeSide * 2));
-                    cutted.Apply();
+                    cropped.SetPixels(tex.GetPixels(startX, startY, halfSide * 2, halfSide * 2));
+                    cropped.Apply();
 
-                    tex = cutted;
+                    tex = cropped;
                 }
 
                 // Only downloaded pictures are written to disk; the file found locally is used as

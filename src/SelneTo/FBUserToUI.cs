@@ -47,7 +47,7 @@ namespace SelneTo
                 avatarImg.sprite = fbUser.picture;
                 // The width is derived from the fixed height to keep the picture's proportions. A
                 // 200x100 (w x h) sprite gives aspect 0.5, so a height of 50 gets a width of 100.
-                float aspect = (float)avatarImg.sprite.rect.height / (float)avatarImg.sprite.rect.width;
+                float aspect = avatarImg.sprite.rect.height / avatarImg.sprite.rect.width;
                 LayoutElement layout = avatarImg.GetComponent<LayoutElement>();
                 if(layout != null)
                 {

@@ -141,8 +141,7 @@ namespace SelneTo
 
         public static T GetItemClone<T>(this T item) where T : Component
         {
-            GameObject clone;
-            clone = UnityEngine.Object.Instantiate(item.gameObject, item.transform.position, item.transform.rotation) as GameObject;
+            GameObject clone = UnityEngine.Object.Instantiate(item.gameObject, item.transform.position, item.transform.rotation);
             // The clone drops "_etalon" from the template's name and is activated. The template
             // itself stays as it is.
             clone.name = item.name.Replace("_etalon", string.Empty);
