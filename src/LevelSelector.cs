@@ -66,13 +66,13 @@ public class LevelSelector : MonoBehaviour
                 puaniconobj = levelGecildi[i].transform.Find("IconButton").gameObject;
 
                 // Score keys are offset by 3 from the button index: button 0 reads "LevelScore3".
-                var levelscore = i+3;
-                if (PlayerPrefs.HasKey("LevelScore"+levelscore))
+                var levelindex = i+3;
+                if (PlayerPrefs.HasKey("LevelScore"+levelindex))
                 {
                     // A stored zero counts as not scored and hides the score widgets.
-                    if (PlayerPrefs.GetInt("LevelScore" + levelscore) >0)
+                    if (PlayerPrefs.GetInt("LevelScore" + levelindex) >0)
                     {
-                        puanText.text = PlayerPrefs.GetInt("LevelScore"+levelscore).ToString();
+                        puanText.text = PlayerPrefs.GetInt("LevelScore"+levelindex).ToString();
                     }
                     else
                     {
@@ -85,11 +85,11 @@ public class LevelSelector : MonoBehaviour
                 else
                 {
                     // Seeds a missing key with 0 so later reads and the total sum find it.
-                    PlayerPrefs.SetInt("LevelScore"+levelscore,0);
+                    PlayerPrefs.SetInt("LevelScore"+levelindex,0);
                     okobj.SetActive(false);
                     puanobj.SetActive(false);
                     puaniconobj.SetActive(false);
-                    puanText.text = PlayerPrefs.GetInt("LevelScore" + levelscore).ToString();
+                    puanText.text = PlayerPrefs.GetInt("LevelScore" + levelindex).ToString();
                 }
 
             }
@@ -112,16 +112,16 @@ public class LevelSelector : MonoBehaviour
         for (int i = 0; i < levelButtons.Length; i++)
         {
             // Same offset 3 as displaying: button 0 -> "LevelScore3".
-            var levelscore = i+3;
-            if (PlayerPrefs.HasKey("LevelScore" + levelscore))
+            var levelindex = i+3;
+            if (PlayerPrefs.HasKey("LevelScore" + levelindex))
             {
-                PlayerPrefs.GetInt("LevelScore" + levelscore);
+                PlayerPrefs.GetInt("LevelScore" + levelindex);
             }
             else
             {
-                PlayerPrefs.SetInt("LevelScore" + levelscore, 0);
+                PlayerPrefs.SetInt("LevelScore" + levelindex, 0);
             }
-            toplam_Skor = toplam_Skor + PlayerPrefs.GetInt("LevelScore" + levelscore);
+            toplam_Skor = toplam_Skor + PlayerPrefs.GetInt("LevelScore" + levelindex);
         }
         // Overwrites the stored total, which the leaderboard scripts later report.
         PlayerPrefs.SetInt("ToplamScore", toplam_Skor);

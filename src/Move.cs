@@ -157,15 +157,15 @@ public class Move : MonoBehaviour
             // Defenders count with Bolge_Arti_Asker_Gucu added. For example 10 defenders + 2 bonus
             // against 8 attackers leaves 10 - (8 - 2) = 4; against 15 attackers the region falls
             // with 15 - 12 = 3.
-            int k = target_Bolge.Bolge_Asker + target_Bolge.Bolge_Arti_Asker_Gucu;
-            if (movingAsker <= (k))
+            int savunanAsker = target_Bolge.Bolge_Asker + target_Bolge.Bolge_Arti_Asker_Gucu;
+            if (movingAsker <= savunanAsker)
             {
                 // If the bonus is larger than the attack, the defenders' count goes up.
                 target_Bolge.Bolge_Asker -= movingAsker - target_Bolge.Bolge_Arti_Asker_Gucu;
             }
             else
             {
-                target_Bolge.Bolge_Asker = movingAsker - k;
+                target_Bolge.Bolge_Asker = movingAsker - savunanAsker;
                 target_Bolge.Ulus_Degistir(UlusAdi, Renk);
             }
         }

@@ -118,10 +118,10 @@ public class TimerScript : MonoBehaviour
         // charges nothing.
         if(PlayerPrefs.GetInt("Gold")>=eksiBedeli&&YirmiSaniyeGectimi)
         {
-            int oncekikatsayi=PlayerPrefs.GetInt("Gold");
+            int oncekiGold=PlayerPrefs.GetInt("Gold");
             // For example, 800 gold minus the 500 default cost leaves 300.
-            int yenikatsayi=oncekikatsayi-eksiBedeli;
-            PlayerPrefs.SetInt("Gold",yenikatsayi);
+            int yeniGold=oncekiGold-eksiBedeli;
+            PlayerPrefs.SetInt("Gold",yeniGold);
             // Under one minute the flag guarantees at least 20 seconds, so subtracting 10 stays
             // positive.
             if(minutes<1)

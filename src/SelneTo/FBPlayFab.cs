@@ -138,14 +138,14 @@ namespace SelneTo
             // Only entries with a linked Facebook account are added. Other players are skipped.
             for (int i = 0; i < _result.Leaderboard.Count; i++)
             {
-                PlayFab.ClientModels.LinkedPlatformAccountModel fbAcount = _result.Leaderboard[i].Profile.LinkedAccounts.Find(a=>( a.Platform == PlayFab.ClientModels.LoginIdentityProvider.Facebook));
+                PlayFab.ClientModels.LinkedPlatformAccountModel fbAccount = _result.Leaderboard[i].Profile.LinkedAccounts.Find(a=>( a.Platform == PlayFab.ClientModels.LoginIdentityProvider.Facebook));
 
-                if(fbAcount != null)
+                if(fbAccount != null)
                 {
                     // long.Parse throws if the platform user id is not numeric. With a custom
                     // score key, the score is -1, but the real value is still kept in statistics.
-                    FBUserInfo newUser = FBManager.CreateUser(_userId: long.Parse(fbAcount.PlatformUserId),
-                                                            _name: fbAcount.Username,
+                    FBUserInfo newUser = FBManager.CreateUser(_userId: long.Parse(fbAccount.PlatformUserId),
+                                                            _name: fbAccount.Username,
                                                             _score: (isDefaultScoreKey ? _result.Leaderboard[i].StatValue : -1),
                                                             _picUrl: _result.Leaderboard[i].Profile.AvatarUrl);
                     newUser.statistics = new Dictionary<string, int>();
@@ -248,7 +248,7 @@ namespace SelneTo
         {
             // Logs in by device id. CreateAccount makes a new PlayFab player the first time this
             // id is seen.
-            PlayFab.ClientModels.LoginWithAndroidDeviceIDRequest requestX = new LoginWithAndroidDeviceIDRequest
+            PlayFab.ClientModels.LoginWithAndroidDeviceIDRequest request = new LoginWithAndroidDeviceIDRequest
             {
                 AndroidDeviceId = SystemInfo.deviceUniqueIdentifier,
                 OS = SystemInfo.operatingSystem,
@@ -256,7 +256,7 @@ namespace SelneTo
                 CreateAccount = true
             };
 
-            PlayFabClientAPI.LoginWithAndroidDeviceID(requestX, OnLoginSuccess, OnLoginFailure);
+            PlayFabClientAPI.LoginWithAndroidDeviceID(request, OnLoginSuccess, OnLoginFailure);
 
         }
 
