@@ -244,8 +244,8 @@ namespace SelneTo {
         /// <param name="_leboard">leaderboard data</param>
         /// <param name="_fromIndex">user index from wich we start shpwing users</param>
         public void Visualize(Leboard _leboard, int _fromIndex) {
-            // Clear runs first so no items from the previous page or leaderboard stay visible; Hide
-            // first drops the handler added by the previous call.
+            // Hide drops the handler added by the previous call; Clear then hides the items of the
+            // previous page or leaderboard so none stay visible.
             Hide();
             Clear();
             leboard = _leboard;
